@@ -104,9 +104,9 @@ namespace SAP.Connector
 			foreach (ParameterInfo p in info.GetParameters())
 			{
 				RfcParameterAttribute rfc = p.GetCustomAttribute<RfcParameterAttribute>();
-				Type type = p.ParameterType.GetElementType();
 				if (rfc.Direction != RFCINOUT.OUT)
 					continue;
+				Type type = p.ParameterType.GetElementType();
 				if (rfc.RfcType != RFCTYPE.RFCTYPE_STRUCTURE)
 				{
 					results.Add(Convert.ChangeType(reply[rfc.AbapName], type, CultureInfo.InvariantCulture));
