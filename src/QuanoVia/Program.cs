@@ -62,13 +62,17 @@ namespace QuanoVia
                 
                 // A new writer per write keeps the file closed while the remote call runs.
                 StreamWriter rLogFile = new StreamWriter("QuanoVia.log", true);
-                // The password is masked before logging, and an empty password leaves the string
-                // unchanged.
-                rLogFile.WriteLine("SAPConString: " + SAPConString.ToString().Replace("PASSWD=" + sPwd, "PASSWD=****"));
-                // This throws if sPersnr or persnummer is null, and such a NullReferenceException
-                // is not caught by the RfcException handler.
-                rLogFile.WriteLine("SAPParameter: " + rBetrag.ToString() + " " + rWerksParam.ToString() + " " + drAnf.ToString() + " " + sPersnr.ToString() + " " + persnummer.ToString());
-                rLogFile.Close();
+                try
+                {
+                    // The password is masked before logging, and an empty password leaves the string
+                    // unchanged.
+                    rLogFile.WriteLine("SAPConString: " + SAPConString.ToString().Replace("PASSWD=" + sPwd, "PASSWD=****"));
+                    // This throws if sPersnr or persnummer is null, and such a NullReferenceException
+                    // is not caught by the RfcException handler; the finally still closes the log.
+                    rLogFile.WriteLine("SAPParameter: " + rBetrag.ToString() + " " + rWerksParam.ToString() + " " + drAnf.ToString() + " " + sPersnr.ToString() + " " + persnummer.ToString());
+                }
+                finally
+                { rLogFile.Close(); }
                 
                 // Only persnummer goes to the back end, sPersnr is written to the log and nothing
                 // else.
