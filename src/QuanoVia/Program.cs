@@ -9,8 +9,6 @@ namespace QuanoVia
     {
         public Int64 ExecuteSap(String persnummer, Int64 funktion, Int64 betrag, String clnr, String sUser, String sPwd, String sLang, String sHost, String sName, String sDev, String sPersnr)
         {
-            SAP.Connector.Destination rR3Destination;
-            
             RFCTest1.BAPIRET2 rRet;
             
             decimal rOutParam;

@@ -30,10 +30,6 @@ namespace SAP.Connector
 		public int Length, Length2, Decimals;
 	}
 
-	public class Destination
-	{
-	}
-
 	public class RfcException : Exception
 	{
 		public string ErrorCode;
