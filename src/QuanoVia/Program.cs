@@ -17,8 +17,6 @@ namespace QuanoVia
             decimal rBetrag;
             String drAnf;
 
-            Int64 retcode;
-
             // Function 1 only queries the balance and sends no amount, every other value books the
             // given amount.
             if (funktion == 1)
@@ -103,9 +101,7 @@ namespace QuanoVia
 
                 // Converts back to cents and truncates toward zero, so 12.3456 becomes 1234, and a
                 // result of -1, -2, -3 or -99 can't be told apart from a genuine negative balance.
-                retcode = (long) (rOutParam * 100);
-
-                return retcode; //Betrag in Cent zurückliefern
+                return (long) (rOutParam * 100); //Betrag in Cent zurückliefern
             }
             catch (SAP.Connector.RfcException ex)
             {
